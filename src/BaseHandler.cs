@@ -76,8 +76,10 @@ namespace CJK_EAS_TFT
                 iFoundCjkFourteen < 0 || iFoundCjkSixteen < 0 || iFoundCjkTwentyFour < 0 || iFoundCjkThirtyTwo < 0)
             {
                 System.Console.WriteLine("Error: Could not find font pointer information within file.");
-                // On failure the header has already been written and neither stream is closed, so
-                // a partial output file stays on disk.
+                // The header has already been written, so the partial output file is removed.
+                brReader.Close();
+                brWriter.Close();
+                File.Delete(Path.Combine(sFileDest, sFontBinFileName));
                 return;
             }
 
@@ -246,9 +248,8 @@ namespace CJK_EAS_TFT
             iNewPointer += uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkEight) + 1] - iPointerCjkEight;
             brWriter.Write(iNewPointer);
 
-            // Only the reader is closed here. The writer's stream stays open until it is
-            // collected, so the output may remain locked after the method returns.
-            brWriter.Flush();
+            // Both streams are closed, so the output is released when the method returns.
+            brWriter.Close();
             brReader.Close();
         }
 

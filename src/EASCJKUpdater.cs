@@ -193,14 +193,15 @@ namespace CJK_EAS_TFT
 
             int iRetFontEight = fnLocatePattern(ref btHeaderInfo, ref btFontEight, ref iFontEightPosition);
             int iRetFontSixteen = fnLocatePattern(ref btHeaderInfo, ref btFontSixteen, ref iFontSixteenPosition);
-            fnLocatePattern(ref btHeaderInfo, ref btFontSixteenAlt, ref iFontSixteenAltPosition);
+            int iRetFontSixteenAlt = fnLocatePattern(ref btHeaderInfo, ref btFontSixteenAlt, ref iFontSixteenAltPosition);
             int iRetFontThirtyTwo = fnLocatePattern(ref btHeaderInfo, ref btFontThirtyTwo, ref iFontThirtyTwoPosition);
-            // The alternate 16 point name is not checked, so its position stays 0 if it is
-            // missing.
-            if (iRetFontEight == -1 || iRetFontSixteen == -1 || iRetFontThirtyTwo == -1 || iRetFontThirtyTwo == -1)
+            if (iRetFontEight == -1 || iRetFontSixteen == -1 || iRetFontThirtyTwo == -1 || iRetFontSixteenAlt == -1)
             {
                 // one or more font sections were not found in the start of the file:
                 Console.WriteLine("Error: Font file does not contain proper font information location.");
+                bFileReader.Close();
+                bFileWriter.Close();
+                File.Delete(filename); // No partial base is left for the next run to take as built.
                 return 0;
             }
 
@@ -268,8 +269,8 @@ namespace CJK_EAS_TFT
             iNewPositionPointer += ((uint)uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontThirtyTwo) + 1)] - iStartFontThirtyTwo); // Add the size of next file
             bFileWriter.Write(iNewPositionPointer);
 
-            // Flush pushes the patched pointers to the output stream before returning.
-            bFileWriter.Flush();
+            // Close writes the patched pointers out and releases the base file before returning.
+            bFileWriter.Close();
             bFileReader.Close();
             return 1; // All files in the stream are created
         }

@@ -49,6 +49,18 @@ namespace CJK_EAS_TFT.Tests
             new BaseHandler().RWBaseFile(Path.Combine(sFolder, "base.bin"), sFolder);
 
             Assert.Equal(btExpected, File.ReadAllBytes(Path.Combine(sFolder, "lp-cjk-base.bin")));
+            new FileStream(Path.Combine(sFolder, "lp-cjk-base.bin"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+        }
+
+        [Fact]
+        public void RWBaseFileLeavesNoOutputWhenANameIsMissing()
+        {
+            string sFolder = PackFiles.NewFolder();
+            MakeBase(Path.Combine(sFolder, "base.bin"), "cjk-10");
+
+            new BaseHandler().RWBaseFile(Path.Combine(sFolder, "base.bin"), sFolder);
+
+            Assert.False(File.Exists(Path.Combine(sFolder, "lp-cjk-base.bin")));
         }
     }
 }

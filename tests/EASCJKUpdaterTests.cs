@@ -79,6 +79,7 @@ namespace CJK_EAS_TFT.Tests
 
             Assert.Equal(btExpected, File.ReadAllBytes(BaseFile(sPraxis)));
             Assert.Contains("CJKEASPlugin stand-in: ForceGenOnly(" + sPraxis + ")", sOutput);
+            new FileStream(BaseFile(sPraxis), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         [Fact]
@@ -96,6 +97,20 @@ namespace CJK_EAS_TFT.Tests
             sOutput = Run(sEmpty, EASOptions.FullGen);
             Assert.False(File.Exists(BaseFile(sEmpty)));
             Assert.DoesNotContain("CJKEASPlugin", sOutput);
+        }
+
+        [Fact]
+        public void MissingAltNameMakesNoBaseAndNextGoodRunBuildsIt()
+        {
+            string sPraxis = PackFiles.NewFolder();
+            MakeDefaultPack(sPraxis, "lop_alt-16");
+            string sOutput = Run(sPraxis, EASOptions.GenOnly);
+            Assert.False(File.Exists(BaseFile(sPraxis)));
+            Assert.DoesNotContain("CJKEASPlugin", sOutput);
+
+            byte[] btExpected = MakeDefaultPack(sPraxis, null);
+            Run(sPraxis, EASOptions.SmartGen);
+            Assert.Equal(btExpected, File.ReadAllBytes(BaseFile(sPraxis)));
         }
     }
 }
