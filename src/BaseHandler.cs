@@ -202,7 +202,7 @@ namespace CJK_EAS_TFT
             // The first copied block starts right after the 1144 header bytes in the new file, so
             // its pointer is the header size plus the same base that was subtracted on read. For
             // example 1144 gives 0x81000478.
-            uint iNewPointer = uiHeaderInfo + 0x81000000;
+            uint iNewPointer = uiHeaderInfo + iOffSetValue;
             brWriter.Write(iNewPointer);
 
             brWriter.BaseStream.Position = iAriEightPtrLoc + 40;
