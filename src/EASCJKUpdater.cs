@@ -256,17 +256,17 @@ namespace CJK_EAS_TFT
             bFileWriter.BaseStream.Position = (iFontSixteenPosition + 40); // Pointer Location Right after name
             // The 16 point section follows the 8 point data, so its pointer is the previous
             // pointer plus the 8 point size. For example, 544 plus 1000 bytes gives 1544.
-            iNewPositionPointer += ((uint)uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontEight) + 1)] - iStartFontEight); // Add the size of next file
+            iNewPositionPointer += (uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontEight) + 1)] - iStartFontEight); // Add the size of next file
             bFileWriter.Write(iNewPositionPointer);
 
             bFileWriter.BaseStream.Position = (iFontThirtyTwoPosition + 40);
-            iNewPositionPointer += ((uint)uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontSixteen) + 1)] - iStartFontSixteen); // Add the size of next file
+            iNewPositionPointer += (uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontSixteen) + 1)] - iStartFontSixteen); // Add the size of next file
             bFileWriter.Write(iNewPositionPointer);
 
             // The alternate 16 point pointer is set to just past the three copied sections, since
             // its data is not copied.
             bFileWriter.BaseStream.Position = (iFontSixteenAltPosition + 40);
-            iNewPositionPointer += ((uint)uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontThirtyTwo) + 1)] - iStartFontThirtyTwo); // Add the size of next file
+            iNewPositionPointer += (uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontThirtyTwo) + 1)] - iStartFontThirtyTwo); // Add the size of next file
             bFileWriter.Write(iNewPositionPointer);
 
             // Close writes the patched pointers out and releases the base file before returning.
