@@ -123,78 +123,67 @@ namespace CJK_EAS_TFT
             // so duplicate pointers would give a zero-length copy for the first match.
             for(int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerAriSix) + 1] - iPointerAriSix); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerAriEight;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerAriEight) + 1] - iPointerAriEight); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerAriTen;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerAriTen) + 1] - iPointerAriTen); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
             
             brReader.BaseStream.Position = iPointerAriTwelve;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerAriTwelve) + 1] - iPointerAriTwelve); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerAriFourteen;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerAriFourteen) + 1] - iPointerAriFourteen); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerAriSixteen;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerAriSixteen) + 1] - iPointerAriSixteen); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerAriTwentyFour;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerAriTwentyFour) + 1] - iPointerAriTwentyFour); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerAriThirtyTwo;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerAriThirtyTwo) + 1] - iPointerAriThirtyTwo); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerCjkSix;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkSix) + 1] - iPointerCjkSix); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerCjkEight;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkEight) + 1] - iPointerCjkEight); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             brReader.BaseStream.Position = iPointerCjkTen;
             for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkTen) + 1] - iPointerCjkTen); i++)
             {
-                byte bByte = brReader.ReadByte();
-                brWriter.Write(bByte);
+                brWriter.Write(brReader.ReadByte());
             }
 
             // Update pointer locations

@@ -44,10 +44,8 @@ namespace CJK_EAS_TFT
         /// </summary>
         public void HandleCJKEASRequest(int iOption)
         {
-            int iSetup = -1;
             Console.WriteLine("Checking directory and setup files.");
-            iSetup = CheckSetupDirAndFiles();
-            if (iSetup == 1)
+            if (CheckSetupDirAndFiles() == 1)
             {
                 switch (iOption)
                 {
@@ -125,9 +123,8 @@ namespace CJK_EAS_TFT
         private int fnGenerateBaseFile()
         {
             String path = sPraxisFolderLoc + sEASCJKFolder;
-            String file = sEASLPBaseFile;
             // create the full filename by combining the path with the file name.
-            String filename = Path.Combine(path, file);
+            String filename = Path.Combine(path, sEASLPBaseFile);
             String pathON = sPraxisFolderLoc + sPraxisFirmFolder;
 	            
             // At this point, last byte should have all zeros, to this point are the ABC header ends
@@ -228,20 +225,17 @@ namespace CJK_EAS_TFT
             // back in the order 8, 16, 32, whatever their order in the source.
             for (int iByteLoop = 0; iByteLoop < (uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontEight) + 1)] - iStartFontEight); iByteLoop++)
             {
-                byte btTempData = bFileReader.ReadByte();
-                bFileWriter.Write(btTempData);
+                bFileWriter.Write(bFileReader.ReadByte());
             }
             bFileReader.BaseStream.Position = iStartFontSixteen; // Move read Position to Font Sixteen File
             for (int iByteLoop = 0; iByteLoop < (uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontSixteen) + 1)] - iStartFontSixteen); iByteLoop++)
             {
-                byte btTempData = bFileReader.ReadByte();
-                bFileWriter.Write(btTempData);
+                bFileWriter.Write(bFileReader.ReadByte());
             }
             bFileReader.BaseStream.Position = iStartFontThirtyTwo; // Move read Position to Font ThirtyTwo File
             for (int iByteLoop = 0; iByteLoop < (uiStartLocs[(Array.BinarySearch(uiStartLocs, iStartFontThirtyTwo) + 1)] - iStartFontThirtyTwo); iByteLoop++)
             {
-                byte btTempData = bFileReader.ReadByte();
-                bFileWriter.Write(btTempData);
+                bFileWriter.Write(bFileReader.ReadByte());
             }
 
             // Serve me 40 bytes Onnnn!
