@@ -125,10 +125,10 @@ namespace CJK_EAS_TFT
             String path = sPraxisFolderLoc + sEASCJKFolder;
             // create the full filename by combining the path with the file name.
             String filename = Path.Combine(path, sEASLPBaseFile);
-            String pathON = sPraxisFolderLoc + sPraxisFirmFolder;
+            String firmPath = sPraxisFolderLoc + sPraxisFirmFolder;
 	            
             // At this point, last byte should have all zeros, to this point are the ABC header ends
-            String defFile = Path.Combine(pathON, sEASLPDefFile);
+            String defFile = Path.Combine(firmPath, sEASLPDefFile);
 
             FileStream fsOutputFile;
             FileStream fsDefFile;
