@@ -49,16 +49,16 @@ namespace CJK_EAS_TFT
             {
                 switch (iOption)
                 {
-                    case (1): // Full Generate and Upload
+                    case (int)EASOptions.FullGen: // Full Generate and Upload
                         fnFullGen();
                         break;
-                    case (2): // Smart Dynamic Generate and Upload
+                    case (int)EASOptions.SmartGen: // Smart Dynamic Generate and Upload
                         fnSmartGen();
                         break;
-                    case (3): // Generate Only
+                    case (int)EASOptions.GenOnly: // Generate Only
                         fnGenOnly();
                         break;
-                    case (4): // Upload Only
+                    case (int)EASOptions.UploadOnly: // Upload Only
                         fnUploadOnly();
                         break;
                 }
