@@ -13,11 +13,12 @@ namespace CJK_EAS_TFT
         public void RWBaseFile(string sFileBase, string sFileDest)
         {
             string sFontBinFileName = "lp-cjk-base.bin";
-            FileStream fsDestBaseFile = new FileStream(Path.Combine(sFileDest, sFontBinFileName), FileMode.Create);
-
             // The source is opened without FileShare, so another handle holding the file open for
             // writing makes this throw.
-            BinaryReader brReader = new BinaryReader(new FileStream(sFileBase, FileMode.Open));
+            // It is opened before the output is created, so a missing source leaves an earlier
+            // output untouched.
+            BinaryReader brReader = new BinaryReader(new FileStream(sFileBase, FileMode.Open, FileAccess.Read));
+            FileStream fsDestBaseFile = new FileStream(Path.Combine(sFileDest, sFontBinFileName), FileMode.Create);
             BinaryWriter brWriter = new BinaryWriter(fsDestBaseFile);
 
             // Read some of the header information
@@ -186,6 +187,36 @@ namespace CJK_EAS_TFT
                 brWriter.Write(brReader.ReadByte());
             }
 
+            brReader.BaseStream.Position = iPointerCjkTwelve;
+            for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkTwelve) + 1] - iPointerCjkTwelve); i++)
+            {
+                brWriter.Write(brReader.ReadByte());
+            }
+
+            brReader.BaseStream.Position = iPointerCjkFourteen;
+            for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkFourteen) + 1] - iPointerCjkFourteen); i++)
+            {
+                brWriter.Write(brReader.ReadByte());
+            }
+
+            brReader.BaseStream.Position = iPointerCjkSixteen;
+            for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkSixteen) + 1] - iPointerCjkSixteen); i++)
+            {
+                brWriter.Write(brReader.ReadByte());
+            }
+
+            brReader.BaseStream.Position = iPointerCjkTwentyFour;
+            for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkTwentyFour) + 1] - iPointerCjkTwentyFour); i++)
+            {
+                brWriter.Write(brReader.ReadByte());
+            }
+
+            brReader.BaseStream.Position = iPointerCjkThirtyTwo;
+            for (int i = 0; i < (uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkThirtyTwo) + 1] - iPointerCjkThirtyTwo); i++)
+            {
+                brWriter.Write(brReader.ReadByte());
+            }
+
             // Update pointer locations
             brWriter.BaseStream.Position = iAriSixPtrLoc + 40;
             // The first copied block starts right after the 1144 header bytes in the new file, so
@@ -235,6 +266,26 @@ namespace CJK_EAS_TFT
 
             brWriter.BaseStream.Position = iCjkTenPtrLoc + 40;
             iNewPointer += uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkEight) + 1] - iPointerCjkEight;
+            brWriter.Write(iNewPointer);
+
+            brWriter.BaseStream.Position = iCjkTwelvePtrLoc + 40;
+            iNewPointer += uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkTen) + 1] - iPointerCjkTen;
+            brWriter.Write(iNewPointer);
+
+            brWriter.BaseStream.Position = iCjkFourteenPtrLoc + 40;
+            iNewPointer += uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkTwelve) + 1] - iPointerCjkTwelve;
+            brWriter.Write(iNewPointer);
+
+            brWriter.BaseStream.Position = iCjkSixteenPtrLoc + 40;
+            iNewPointer += uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkFourteen) + 1] - iPointerCjkFourteen;
+            brWriter.Write(iNewPointer);
+
+            brWriter.BaseStream.Position = iCjkTwentyFourPtrLoc + 40;
+            iNewPointer += uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkSixteen) + 1] - iPointerCjkSixteen;
+            brWriter.Write(iNewPointer);
+
+            brWriter.BaseStream.Position = iCjkThirtyTwoPtrLoc + 40;
+            iNewPointer += uiFontPointerArray[System.Array.BinarySearch(uiFontPointerArray, iPointerCjkTwentyFour) + 1] - iPointerCjkTwentyFour;
             brWriter.Write(iNewPointer);
 
             // Both streams are closed, so the output is released when the method returns.

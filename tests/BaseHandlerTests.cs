@@ -14,8 +14,8 @@ namespace CJK_EAS_TFT.Tests
 
         /// <summary>
         /// Writes a TFT base without sMissing's name, its blocks stored in reverse, and returns
-        /// the lp-cjk-base.bin that must be made from it: the header with the first eleven
-        /// pointers rewritten, then those eleven blocks in name order.
+        /// the lp-cjk-base.bin that must be made from it: the header with all sixteen pointers
+        /// rewritten, then the sixteen blocks in name order.
         /// </summary>
         private static byte[] MakeBase(string sFile, string sMissing)
         {
@@ -32,16 +32,16 @@ namespace CJK_EAS_TFT.Tests
             File.WriteAllBytes(sFile, btHeader.Concat(Enumerable.Range(0, 16).Reverse().SelectMany(i => PackFiles.Block(i, 20 + 3 * i))).ToArray());
 
             uiPos = 1144;
-            for (int i = 0; i < 11; i++)
+            for (int i = 0; i < 16; i++)
             {
                 PackFiles.PutPointer(btHeader, 16 + 64 * i, uiPos + 0x81000000);
                 uiPos += (uint)(20 + 3 * i);
             }
-            return btHeader.Concat(Enumerable.Range(0, 11).SelectMany(i => PackFiles.Block(i, 20 + 3 * i))).ToArray();
+            return btHeader.Concat(Enumerable.Range(0, 16).SelectMany(i => PackFiles.Block(i, 20 + 3 * i))).ToArray();
         }
 
         [Fact]
-        public void RWBaseFileCopiesHeaderAndElevenBlocksWithNewPointers()
+        public void RWBaseFileCopiesHeaderAndAllBlocksWithNewPointers()
         {
             string sFolder = PackFiles.NewFolder();
             byte[] btExpected = MakeBase(Path.Combine(sFolder, "base.bin"), null);
@@ -53,7 +53,7 @@ namespace CJK_EAS_TFT.Tests
         }
 
         [Fact]
-        public void RWBaseFileLeavesNoOutputWhenANameIsMissing()
+        public void RWBaseFileLeavesNoOutputWhenANameIsMissingAndKeepsItWhenTheBaseIs()
         {
             string sFolder = PackFiles.NewFolder();
             MakeBase(Path.Combine(sFolder, "base.bin"), "cjk-10");
@@ -61,6 +61,10 @@ namespace CJK_EAS_TFT.Tests
             new BaseHandler().RWBaseFile(Path.Combine(sFolder, "base.bin"), sFolder);
 
             Assert.False(File.Exists(Path.Combine(sFolder, "lp-cjk-base.bin")));
+
+            File.WriteAllBytes(Path.Combine(sFolder, "lp-cjk-base.bin"), new byte[] { 1, 2, 3 });
+            Assert.Throws<FileNotFoundException>(() => new BaseHandler().RWBaseFile(Path.Combine(sFolder, "none.bin"), sFolder));
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(sFolder, "lp-cjk-base.bin")));
         }
     }
 }
