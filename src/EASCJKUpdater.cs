@@ -117,8 +117,8 @@ namespace CJK_EAS_TFT
 
         /// <summary>
         /// Returns 1 after writing the header and the 8, 16 and 32 point sections with rewritten
-        /// pointers. Returns 0 if either file cannot be opened or a required font name is not
-        /// found.
+        /// pointers. Returns 0 if either file cannot be opened or the pack name or a required
+        /// font name is not found.
         /// </summary>
         private int fnGenerateBaseFile()
         {
@@ -130,16 +130,22 @@ namespace CJK_EAS_TFT
             // At this point, last byte should have all zeros, to this point are the ABC header ends
             String defFile = Path.Combine(firmPath, sEASLPDefFile);
 
-            FileStream fsOutputFile;
+            FileStream fsOutputFile = null;
             FileStream fsDefFile;
             try
             {
                 // FileMode.Create truncates any existing base file before it is rebuilt.
                 fsOutputFile = new FileStream(filename, FileMode.Create);
-                fsDefFile = new FileStream(defFile, FileMode.Open);
+                fsDefFile = new FileStream(defFile, FileMode.Open, FileAccess.Read);
             }
-            catch
+            catch (Exception ex)
             {
+                Console.WriteLine("Error: {0}", ex.Message);
+                if (fsOutputFile != null)
+                {
+                    fsOutputFile.Close();
+                    File.Delete(filename); // No empty base is left for the next run to take as built.
+                }
                 return 0; // Failed to open one of the files.
             }
 
@@ -178,11 +184,7 @@ namespace CJK_EAS_TFT
             // pointer field must lie within them.
             bFileReader.Read(btHeaderInfo, 0, 512);
             UInt32 iFilenamePosition = 0;
-            fnLocatePattern(ref btHeaderInfo, ref btLanguagePackName, ref iFilenamePosition);
-            // The 16-bit little-endian value 7 and 6 bytes before the pack name is scaled by 16 to
-            // give the offset that every stored font pointer includes. For example, bytes 0x02 and
-            // 0x00 give 2 * 16 = 32.
-            UInt32 uiOffSetValue = ((UInt32)btHeaderInfo[(iFilenamePosition - 7)] | ((UInt32)btHeaderInfo[(iFilenamePosition - 6)]) << 8) * 16;
+            int iRetFilename = fnLocatePattern(ref btHeaderInfo, ref btLanguagePackName, ref iFilenamePosition);
             UInt32 iFontEightPosition = 0;
             UInt32 iFontSixteenPosition = 0;
             UInt32 iFontThirtyTwoPosition = 0;
@@ -192,7 +194,7 @@ namespace CJK_EAS_TFT
             int iRetFontSixteen = fnLocatePattern(ref btHeaderInfo, ref btFontSixteen, ref iFontSixteenPosition);
             int iRetFontSixteenAlt = fnLocatePattern(ref btHeaderInfo, ref btFontSixteenAlt, ref iFontSixteenAltPosition);
             int iRetFontThirtyTwo = fnLocatePattern(ref btHeaderInfo, ref btFontThirtyTwo, ref iFontThirtyTwoPosition);
-            if (iRetFontEight == -1 || iRetFontSixteen == -1 || iRetFontThirtyTwo == -1 || iRetFontSixteenAlt == -1)
+            if (iRetFilename == -1 || iRetFontEight == -1 || iRetFontSixteen == -1 || iRetFontThirtyTwo == -1 || iRetFontSixteenAlt == -1)
             {
                 // one or more font sections were not found in the start of the file:
                 Console.WriteLine("Error: Font file does not contain proper font information location.");
@@ -202,6 +204,10 @@ namespace CJK_EAS_TFT
                 return 0;
             }
 
+            // The 16-bit little-endian value 7 and 6 bytes before the pack name is scaled by 16 to
+            // give the offset that every stored font pointer includes. For example, bytes 0x02 and
+            // 0x00 give 2 * 16 = 32.
+            UInt32 uiOffSetValue = ((UInt32)btHeaderInfo[(iFilenamePosition - 7)] | ((UInt32)btHeaderInfo[(iFilenamePosition - 6)]) << 8) * 16;
             uint iStartFontEight = fnExtractFontPointer(ref btHeaderInfo, iFontEightPosition, uiOffSetValue);
             uint iStartFontSixteen = fnExtractFontPointer(ref btHeaderInfo, iFontSixteenPosition, uiOffSetValue);
             uint iStartFontThirtyTwo = fnExtractFontPointer(ref btHeaderInfo, iFontThirtyTwoPosition, uiOffSetValue);

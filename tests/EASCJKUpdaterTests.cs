@@ -12,14 +12,17 @@ namespace CJK_EAS_TFT.Tests
         private static readonly int[] iFontSizes = { 100, 200, 300, 50 };
 
         /// <summary>
-        /// Writes Firmware/lp-lcd-cjk.bin into the Praxis folder, without sMissing's name, and
+        /// Writes Firmware/lp-lcd-cjk.bin into the Praxis folder, without sMissing's font or pack name, and
         /// returns the base that must be built from it: the header with the four pointers
         /// rewritten, then the 8, 16 and 32 point blocks.
         /// </summary>
         private static byte[] MakeDefaultPack(string sPraxis, string sMissing)
         {
             byte[] btHeader = new byte[512];
-            Encoding.ASCII.GetBytes("lp-lcd-cjk.bin\0").CopyTo(btHeader, 400);
+            if (sMissing != "lp-lcd-cjk.bin")
+            {
+                Encoding.ASCII.GetBytes("lp-lcd-cjk.bin\0").CopyTo(btHeader, 400);
+            }
             btHeader[393] = 2; // offset 2 * 16 = 32
             int[] iStoredOrder = { 2, 3, 0, 1 };
             uint[] uiStarts = new uint[4];
@@ -100,15 +103,23 @@ namespace CJK_EAS_TFT.Tests
         }
 
         [Fact]
-        public void MissingAltNameMakesNoBaseAndNextGoodRunBuildsIt()
+        public void MissingNameOrLockedPackMakesNoBaseAndNextGoodRunBuildsIt()
         {
             string sPraxis = PackFiles.NewFolder();
-            MakeDefaultPack(sPraxis, "lop_alt-16");
-            string sOutput = Run(sPraxis, EASOptions.GenOnly);
-            Assert.False(File.Exists(BaseFile(sPraxis)));
-            Assert.DoesNotContain("CJKEASPlugin", sOutput);
+            foreach (string sMissing in new[] { "lop_alt-16", "lp-lcd-cjk.bin" })
+            {
+                MakeDefaultPack(sPraxis, sMissing);
+                string sOutput = Run(sPraxis, EASOptions.GenOnly);
+                Assert.False(File.Exists(BaseFile(sPraxis)));
+                Assert.DoesNotContain("CJKEASPlugin", sOutput);
+            }
 
             byte[] btExpected = MakeDefaultPack(sPraxis, null);
+            using (new FileStream(Path.Combine(sPraxis, "Firmware", "lp-lcd-cjk.bin"), FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                Assert.Contains("Error: ", Run(sPraxis, EASOptions.GenOnly));
+                Assert.False(File.Exists(BaseFile(sPraxis)));
+            }
             Run(sPraxis, EASOptions.SmartGen);
             Assert.Equal(btExpected, File.ReadAllBytes(BaseFile(sPraxis)));
         }
