@@ -12,9 +12,9 @@ namespace CJK_EAS_TFT.Tests
         private static readonly int[] iFontSizes = { 100, 200, 300, 50 };
 
         /// <summary>
-        /// Writes Firmware/lp-lcd-cjk.bin into the Praxis folder, without sMissing's font or pack name, and
-        /// returns the base that must be built from it: the header with the four pointers
-        /// rewritten, then the 8, 16 and 32 point blocks.
+        /// Writes Firmware/lp-lcd-cjk.bin into the Praxis folder, without sMissing's font or pack
+        /// name, and returns the base that must be built from it: the header with the four
+        /// pointers rewritten, then the 8, 16 and 32 point blocks.
         /// </summary>
         private static byte[] MakeDefaultPack(string sPraxis, string sMissing)
         {
